@@ -20,28 +20,28 @@ namespace ORMTool.ORMTool
                 IDictionary<string, string> cfgs = cfg.LoadProperties(cfgFile);
 
 
-                bool exportToFile = false;
+                bool exportToDatabase = false;
 
                 if (export.Equals("true"))
                 {
-                    exportToFile = true;
+                    exportToDatabase = true;
                 }
                 else
                 {
-                    exportToFile = false;
+                    exportToDatabase = false;
                 }
 
                 if (operation.Equals("Create")) 
                 {
-                    ddlGen.createSchema(model, cfgs, writeDDL,exportToFile);
+                    ddlGen.createSchema(model, cfgs, writeDDL,exportToDatabase);
                 }
                 else if (operation.Equals("Drop"))
                 {
-                    ddlGen.DropSchema(model, cfgs, writeDDL, exportToFile);
+                    ddlGen.DropSchema(model, cfgs, writeDDL, exportToDatabase);
                 }
                 else if (operation.Equals("DropAndCreate"))
                 {
-                    ddlGen.DropAndCreateSchema(model, cfgs, writeDDL, exportToFile);
+                    ddlGen.DropAndCreateSchema(model, cfgs, writeDDL, exportToDatabase);
                 }
             }
             catch(Exception e){
